@@ -1,0 +1,21 @@
+using UnityEngine;
+
+/// <summary>
+/// Every method here is empty.
+/// </summary>
+public class ColliderScript : MonoBehaviour {
+
+	// Use this for initialization
+	void Start () {
+	
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	
+	}
+	
+	void OnCollisionEnter(Collision collision){
+				
+	}
+}

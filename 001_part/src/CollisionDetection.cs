@@ -1,0 +1,60 @@
+using UnityEngine;
+
+public class CollisionDetection : MonoBehaviour {
+	
+	private bool isCollided;
+	private bool isCollideEnter;
+	private bool tag;
+
+	// Use this for initialization
+	void Start () {
+		
+	}
+	
+	// Update is called once per frame
+	void Update () {
+		
+	}
+	
+	/// <summary>
+	/// Sets isCollideEnter when one of this object's own colliders tagged "Collider" touches
+	/// something. The gamePlay lookup result is not used.
+	/// </summary>
+	void OnCollisionEnter(Collision collision){
+	
+	
+		for (int i = 0; i < collision.contacts.Length; i++) {
+			ContactPoint contact = collision.contacts [i];
+			Debug.Log(contact.thisCollider.name+"     "+contact.thisCollider.tag+"     "+contact.otherCollider.name+"    "+contact.otherCollider.tag);
+			if (contact.thisCollider.tag == "Collider") {
+				GameObject gamePlay = GameObject.FindGameObjectWithTag ("GamePlay");
+				isCollideEnter = true;
+				break;
+			}
+		}
+	}
+	
+	void OnCollisionExit (Collision collision){
+		isCollideEnter = false;
+		Debug.Log("Exit Stay");
+	}
+	
+	void OnCollisionStay(Collision collision){
+		// The loop stops once the game is over, so after that the flag stays at its last value.
+		// With no contacts, tag keeps its previous value.
+		for (int i = 0; i < collision.contacts.Length && GamePlayScript.isGameOver == false; i++) {
+			ContactPoint contact = collision.contacts [i];
+			if (contact.thisCollider.tag == "Collider") {
+				tag = true;
+				break;
+			}
+			tag = false;														
+		}
+		if (tag == true && isCollided==false) {
+			GameObject gamePlay = GameObject.FindGameObjectWithTag ("GamePlay");
+			isCollided = true;
+		} else if (tag == false) {
+			isCollided = false;
+		}
+	}
+}
