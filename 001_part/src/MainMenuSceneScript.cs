@@ -112,7 +112,7 @@ public static bool disableButtons=false;
 
         PlayerPrefs.SetInt("ads", 1);
         PlayerPrefs.Save();
-		GameObject.Find ("PlayButton").GetComponent<Button>().TouchDown_Click_Event += Play_ButtonClick;
+		GameObject.Find ("PlayButton").GetComponent<DialogButton>().TouchDown_Click_Event += Play_ButtonClick;
 		PlayButton = GameObject.Find ("PlayButton");
 		FeedbackButton = GameObject.Find ("FeedbackButton");
 		MoreButton = GameObject.Find ("MoreButton");
@@ -133,7 +133,7 @@ public static bool disableButtons=false;
     }
 	
    
-    void Play_ButtonClick()
+    void Play_ButtonClick(GameObject sender)
     {
         
     }
