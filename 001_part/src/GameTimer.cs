@@ -44,12 +44,14 @@ public class GameTimer : MonoBehaviour
 	{
 		GUI.depth = 2;
 		DrawBackground(573,17, texture_gameplay_timerbar_back,-5,-5);
+		DrawTimeBarBackground(520, 24, texture_gameplay_timebar, 0, 0);
 
 
         
         DrawBackground(530, 10, texture_gameplay_timebar_clock, -10 , -10);
         if (Toggle() && !GamePlayScript.isGameOver)
 		{
+			GameObject.FindGameObjectWithTag("GamePlay").SendMessage("SetGameOverWithCrash", 0);
 		}	
 	}
 	

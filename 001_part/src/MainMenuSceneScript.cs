@@ -118,6 +118,10 @@ public static bool disableButtons=false;
 		MoreButton = GameObject.Find ("MoreButton");
 		TopappsButton = GameObject.Find ("TopappsButton");
 		leaderboard = GameObject.Find ("LeaderBoard");
+		FeedbackButton.GetComponent<DialogButton>().TouchDown_Click_Event += Feedback_ButtonClick;
+		MoreButton.GetComponent<DialogButton>().TouchDown_Click_Event += More_ButtonClick;
+		TopappsButton.GetComponent<DialogButton>().TouchDown_Click_Event += Topapps_ButtonClick;
+		leaderboard.GetComponent<DialogButton>().TouchDown_Click_Event += button_Leaderboard;
 		iTween.FadeTo (PlayButton, iTween.Hash ("alpha", 0.5f , "time", 1f , "looptype" , iTween.LoopType.pingPong));
 		AdNetworkID_Android.LoadAdNetworks();
 		if(PlayerPrefs.GetInt("MainMenuReturn") == 1)
@@ -135,19 +139,20 @@ public static bool disableButtons=false;
    
     void Play_ButtonClick(GameObject sender)
     {
-        
+        Play_ButtonClickSound();
+        Application.LoadLevel("Car Selection Scene");
     }
-    void Feedback_ButtonClick()
+    void Feedback_ButtonClick(GameObject sender)
     {
 		
         audio.PlayOneShot(sound_touch);
 
     }
-	void button_Leaderboard()
+	void button_Leaderboard(GameObject sender)
 	{
 		Play_ButtonClickSound ();
 	}
-    void More_ButtonClick()
+    void More_ButtonClick(GameObject sender)
     {
         Play_ButtonClickSound();
         Application.OpenURL(AdNetworkID_Android.MORE_APPS_URL);
@@ -156,7 +161,7 @@ public static bool disableButtons=false;
     {
         Play_ButtonClickSound();
     }
-    void Topapps_ButtonClick()
+    void Topapps_ButtonClick(GameObject sender)
     {
         Play_ButtonClickSound();
     }
