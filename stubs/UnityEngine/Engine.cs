@@ -139,7 +139,7 @@ namespace UnityEngine
 		/// <summary>Boxes under different top-level objects that overlap: a trigger enters once, others collide.</summary>
 		static void Contacts()
 		{
-			var boxes = Physics.Boxes().ToList();
+			var boxes = Physics.Boxes();
 			var now = new HashSet<Tuple<BoxCollider, BoxCollider>>();
 			for (int i = 0; i < boxes.Count; i++)
 				for (int j = i + 1; j < boxes.Count; j++)

@@ -51,7 +51,7 @@ namespace UnityEngine
 			return hitInfo.collider;
 		}
 
-		internal static IEnumerable<BoxCollider> Boxes()
+		internal static List<BoxCollider> Boxes()
 		{
 			return Engine.objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<BoxCollider>()).ToList();
 		}
