@@ -50,7 +50,8 @@ namespace Player
 				{
 					case "click": Click(Number(words[1]), Number(words[2])); break;
 					case "tap": var p = Find(name).transform.position; Click(p.x, Screen.height - p.y); break;
-					case "touch": Touch(Find(name).transform.position); break;
+					case "touch": var at = Find(name).transform.position; Touch(at, at); break;
+					case "slide": Touch(Find(words[1]).transform.position, new Vector3(Number(words[2]), Number(words[3]), 0)); break;
 					case "key": Input.keysHeld.Add(name); Frames(1); Input.keysHeld.Remove(name); Frames(1); break;
 					case "hold": Input.keysHeld.Add(name); break;
 					case "let": Input.keysHeld.Remove(name); break;
@@ -96,13 +97,12 @@ namespace Player
 			Frames(1);
 		}
 
-		/// <summary>A touch that begins at a screen point and ends on the next frame.</summary>
-		static void Touch(Vector3 at)
+		/// <summary>A touch that begins at a screen point and ends on the next frame, where it has slid to.</summary>
+		static void Touch(Vector3 at, Vector3 end)
 		{
-			var position = new Vector2(at.x, at.y);
-			Input.touches = new[] { new UnityEngine.Touch { position = position, phase = TouchPhase.Began } };
+			Input.touches = new[] { new UnityEngine.Touch { position = new Vector2(at.x, at.y), phase = TouchPhase.Began } };
 			Frames(1);
-			Input.touches = new[] { new UnityEngine.Touch { position = position, phase = TouchPhase.Ended } };
+			Input.touches = new[] { new UnityEngine.Touch { position = new Vector2(end.x, end.y), phase = TouchPhase.Ended } };
 			Frames(1);
 			Input.touches = new UnityEngine.Touch[0];
 		}

@@ -34,6 +34,9 @@ public class GameplayTests : Harness
 	public void StoppingInTheParkingZoneEndsTheLevelAsACrashAfterTenSeconds()
 	{
 		Start("Level1");
+		// Driving off before the ten seconds are up stops the count, and coming back starts it anew.
+		Run("move Truck -1100 2 0", "wait 5", "move Truck -1000 2 0", "wait 6");
+		Assert.False(GamePlayScript.isGameOver);
 		Run("move Truck -1100 2 0", "wait 9.9");
 		Assert.False(GamePlayScript.isGameOver);
 		Run("wait 0.2");
@@ -77,6 +80,7 @@ public class GameplayTests : Harness
 		Run("wait 60");
 		Assert.InRange(TimeBarWidth(), 99, 101);
 		var timer = Get<GameTimer>("GamePlay");
+		Assert.InRange(timer.GetElapsedTime(), 59, 60);
 		timer.Pause();
 		Run("wait 30");
 		Assert.InRange(TimeBarWidth(), 99, 101);
@@ -94,8 +98,8 @@ public class GameplayTests : Harness
 		Start("Level1");
 		System.Func<int, WheelCollider> wheel = n => Get<WheelCollider>("WheelCollider" + n);
 		Run("axis Vertical 1", "axis Horizontal -0.5", "frames 1");
-		Assert.Equal(287.5f, wheel(3).motorTorque, 2);
-		Assert.Equal(287.5f, wheel(4).motorTorque, 2);
+		Assert.Equal(345f, wheel(3).motorTorque, 2);
+		Assert.Equal(345f, wheel(4).motorTorque, 2);
 		Assert.Equal(0, wheel(1).motorTorque);
 		Assert.Equal(-10, wheel(2).steerAngle);
 		Assert.Equal(-10, Find("Wheel1").transform.localEulerAngles.y);
@@ -104,7 +108,10 @@ public class GameplayTests : Harness
 		Assert.All(new[] { 1, 2, 3, 4 }, n => Assert.Equal(100, wheel(n).brakeTorque));
 		Run("let space", "frames 1");
 		Assert.Equal(0, wheel(1).brakeTorque);
-		Assert.Equal(287.5f, wheel(3).motorTorque, 2);
+		// The same on a device that runs at half the frame rate.
+		Application.targetFrameRate = 30;
+		Run("frames 1");
+		Assert.Equal(345f, wheel(3).motorTorque, 2);
 	}
 
 	[Fact]
@@ -119,6 +126,9 @@ public class GameplayTests : Harness
 		Input.touches = new[] { new Touch { position = new Vector2(860, 100), phase = TouchPhase.Ended } };
 		Run("frames 1");
 		Assert.False((bool)Field(arrows, "isRightArrowClicked"));
+		// A finger that slides off the arrow before lifting lets it go as well.
+		Run("slide ArrowLeft 480 100");
+		Assert.False((bool)Field(arrows, "isLettArrowClicked"));
 	}
 
 	[Fact]

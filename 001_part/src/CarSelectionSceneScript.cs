@@ -399,10 +399,9 @@ public class CarSelectionSceneScript : MonoBehaviour{
 				if(GUI.Button(new Rect(Utils.getX(680), Utils.getY (270), Utils.getX(skin_button_next.button.normal.background.width), Utils.getY(skin_button_next.button.normal.background.height)), "")){
 					Play_ButtonClickSound ();
 					time.reset();
-					// The starting widths use a /100 scale for both bars, while the targets use
-					// bar_steering.width+40 over 50 and bar_steering.width+50 over 100.
-					oldSteerValue = carSteerValues[currentIndex] * Utils.getX(bar_steering.width)/100;
-					oldEngineValue = carEngineValues[currentIndex] * Utils.getX(bar_steering.width)/100;
+					// The bars start from the widths drawn for the truck shown until now.
+					oldSteerValue = (carSteerValues[currentIndex] * Utils.getX(bar_steering.width+40))/50;
+					oldEngineValue = (carEngineValues[currentIndex] * Utils.getX(bar_steering.width+50))/100;
 					previousIndex = currentIndex;
 					currentIndex++;
 					cars[currentIndex].SetActive(true);
@@ -422,8 +421,8 @@ public class CarSelectionSceneScript : MonoBehaviour{
 					Play_ButtonClickSound ();
 					
 					time.reset();
-					oldSteerValue = carSteerValues[currentIndex] * Utils.getX(bar_steering.width)/100;
-					oldEngineValue = carEngineValues[currentIndex] * Utils.getX(bar_steering.width)/100;
+					oldSteerValue = (carSteerValues[currentIndex] * Utils.getX(bar_steering.width+40))/50;
+					oldEngineValue = (carEngineValues[currentIndex] * Utils.getX(bar_steering.width+50))/100;
 					previousIndex = currentIndex;
 					currentIndex--;
 					cars[currentIndex].SetActive(true);

@@ -22,13 +22,13 @@ public class GameTimer : MonoBehaviour
     Rect timebar_rect;
 
 
-	public GameTimer()
+	void Awake()
     {
         
         texture_gameplay_timebar_clock = (Texture2D)Resources.Load("GamePlay/timebar_clock", typeof(Texture2D));
         texture_gameplay_timebar = (Texture2D)Resources.Load("GamePlay/timebar", typeof(Texture2D));
         texture_gameplay_timerbar_back = (Texture2D)Resources.Load("GamePlay/timebar_back", typeof(Texture2D));
-        timebar_rect = new Rect(Utils.getX(520), Utils.getY(24), Utils.getX(texture_gameplay_timebar.width), Utils.getX(texture_gameplay_timebar.height));
+        timebar_rect = new Rect(Utils.getX(520), Utils.getY(24), Utils.getX(texture_gameplay_timebar.width), Utils.getY(texture_gameplay_timebar.height));
             
 
 		
@@ -137,7 +137,7 @@ public class GameTimer : MonoBehaviour
 	{
         if (!isPaused)
 		{
-			seconds = start;
+			seconds = Time.timeSinceLevelLoad - start - (paused_seconds);
 			return (int)(seconds);
 		}
 		else

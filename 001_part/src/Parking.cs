@@ -34,4 +34,12 @@ public class Parking : MonoBehaviour {
             StartDetection = true;
         }
     }
+    void OnTriggerExit(Collider collider)
+    {
+        if (collider.gameObject.tag == "whatever")
+        {
+            StartDetection = false;
+            Totaltime = 10f;
+        }
+    }
 }

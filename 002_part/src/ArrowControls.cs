@@ -68,8 +68,6 @@ public class ArrowControls : MonoBehaviour
 			ray = this.HudCamera.ScreenPointToRay(mtouch.position);
 
 			RaycastHit mhit = default(RaycastHit);
-			// Only touches whose ray hits a collider are handled, so a finger that slides off an
-			// arrow before lifting never sends the matching Up message.
 			if (Physics.Raycast(ray, out mhit, 1000f))
 			{
 				if (mtouch.phase == TouchPhase.Ended || mtouch.phase == TouchPhase.Canceled)
@@ -81,6 +79,12 @@ public class ArrowControls : MonoBehaviour
 				{
 					this.continousTouchFunctions(mhit);
 				}
+			}
+			else if (mtouch.phase == TouchPhase.Ended || mtouch.phase == TouchPhase.Canceled)
+			{
+				// A finger that slid off the arrows before lifting lets both go.
+				GameObject.FindGameObjectWithTag("Boats").SendMessage("LeftArrowUp");
+				GameObject.FindGameObjectWithTag("Boats").SendMessage("RightArrowUp");
 			}
 		}
 	}

@@ -33,9 +33,9 @@ public class Car : MonoBehaviour
 	{
 		GetComponent<Rigidbody>().centerOfMass = new Vector3(0f, -1f, 0f);
 		
-		// Scaled by frame time, so the same input gives less torque at higher frame rates; at 60
-		// fps full throttle is 150 × 0.0167 × 115 ≈ 287.
-		power = (Input.GetAxis("Vertical") * enginePower) * Time.deltaTime * ((88f + 27f));
+		// Scaled by the fixed physics step, so the torque is the same at any frame rate; full
+		// throttle is 150 × 0.02 × 115 = 345.
+		power = (Input.GetAxis("Vertical") * enginePower) * Time.fixedDeltaTime * ((88f + 27f));
 		steer = Input.GetAxis("Horizontal") * maxSteer;
 		// Braking torque scales with body mass, for example 100 for a mass of 1000.
 		brake = Input.GetKey("space") ? GetComponent<Rigidbody>().mass * 0.1f : 0f;

@@ -16,6 +16,7 @@ namespace UnityEngine
 		public static readonly List<GameObject> objects = new List<GameObject>();
 		public static KeyValuePair<string, Action>[] scenes = new KeyValuePair<string, Action>[0];
 		public static string scene;
+		internal static bool constructing;
 
 		static string pending;
 		static readonly List<Routine> routines = new List<Routine>();
@@ -29,6 +30,7 @@ namespace UnityEngine
 			Screen.width = 960;
 			Screen.height = 640;
 			Application.platform = RuntimePlatform.LinuxPlayer;
+			Application.targetFrameRate = 60;
 			Time.time = 0;
 			Load(sceneName);
 		}
@@ -118,7 +120,7 @@ namespace UnityEngine
 			return received;
 		}
 
-		static bool Call(MonoBehaviour behaviour, string methodName, object value)
+		internal static bool Call(MonoBehaviour behaviour, string methodName, object value)
 		{
 			MethodInfo method = null;
 			for (var type = behaviour.GetType(); method == null && type != typeof(MonoBehaviour); type = type.BaseType)
@@ -136,7 +138,7 @@ namespace UnityEngine
 			Output(e.GetType().Name + ": " + e.Message + " in " + behaviour.GetType().Name + "." + where);
 		}
 
-		/// <summary>Boxes under different top-level objects that overlap: a trigger enters once, others collide.</summary>
+		/// <summary>Boxes under different top-level objects that overlap: a trigger enters once and exits when they part, others collide.</summary>
 		static void Contacts()
 		{
 			var boxes = Physics.Boxes();
@@ -155,7 +157,13 @@ namespace UnityEngine
 				else Collide(pair, touching.Contains(pair) ? "OnCollisionStay" : "OnCollisionEnter");
 			}
 			foreach (var pair in touching)
-				if (!now.Contains(pair) && !pair.Item1.isTrigger && !pair.Item2.isTrigger) Collide(pair, "OnCollisionExit");
+				if (now.Contains(pair)) continue;
+				else if (!pair.Item1.isTrigger && !pair.Item2.isTrigger) Collide(pair, "OnCollisionExit");
+				else
+				{
+					Send(pair.Item1.gameObject, "OnTriggerExit", pair.Item2);
+					Send(pair.Item2.gameObject, "OnTriggerExit", pair.Item1);
+				}
 			touching = now;
 		}
 

@@ -4,6 +4,8 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
+using System.Runtime.CompilerServices;
 
 namespace UnityEngine
 {
@@ -42,11 +44,17 @@ namespace UnityEngine
 
 		public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
 
+		/// <summary>As in the engine, resources can't be loaded in a constructor, which throws is printed and the component stays; an active object's behaviour gets Awake at once.</summary>
 		public Component AddComponent(Type type)
 		{
-			var component = (Component)Activator.CreateInstance(type);
+			var component = (Component)RuntimeHelpers.GetUninitializedObject(type);
+			Engine.constructing = true;
+			try { type.GetConstructor(Type.EmptyTypes).Invoke(component, null); }
+			catch (TargetInvocationException e) { Engine.Output(e.InnerException.GetType().Name + ": " + e.InnerException.Message + " in " + type.Name + " constructor"); }
+			finally { Engine.constructing = false; }
 			component.gameObject = this;
 			components.Add(component);
+			if (component is MonoBehaviour && activeInHierarchy) Engine.Call((MonoBehaviour)component, "Awake", null);
 			return component;
 		}
 

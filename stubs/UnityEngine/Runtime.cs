@@ -51,6 +51,7 @@ namespace UnityEngine
 	{
 		public static Object Load(string path, Type systemTypeInstance)
 		{
+			if (Engine.constructing) throw new InvalidOperationException("Load is not allowed in a MonoBehaviour constructor, call it in Awake or Start");
 			string file = Path.Combine(AppContext.BaseDirectory, "Assets", "Resources", path);
 			if (systemTypeInstance == typeof(AudioClip))
 				return File.Exists(file + ".wav") ? new AudioClip { name = Path.GetFileName(path) } : null;
@@ -70,6 +71,8 @@ namespace UnityEngine
 	public static class Application
 	{
 		public static RuntimePlatform platform;
+		/// <summary>The device's frame rate, which sets the frame time.</summary>
+		public static int targetFrameRate = 60;
 
 		public static void LoadLevel(string name) { Debug.Log("LoadLevel " + name); Engine.LoadAfterFrame(name); }
 		public static void LoadLevel(int index) { LoadLevel(Engine.scenes[index].Key); }
@@ -81,7 +84,8 @@ namespace UnityEngine
 	{
 		public static float time { get; internal set; }
 		public static float timeSinceLevelLoad { get; internal set; }
-		public static float deltaTime { get { return 1 / 60f; } }
+		public static float deltaTime { get { return 1f / Application.targetFrameRate; } }
+		public static float fixedDeltaTime { get { return 0.02f; } }
 	}
 
 	public static class Debug
