@@ -57,7 +57,7 @@ namespace Player
 					case "let": Input.keysHeld.Remove(name); break;
 					case "axis": Input.axes[words[1]] = Number(words[2]); break;
 					case "move": Find(words[1]).transform.position = new Vector3(Number(words[2]), Number(words[3]), Number(words[4])); break;
-					case "wait": Frames((int)Math.Round(Number(words[1]) * 60)); break;
+					case "wait": Frames((int)Math.Round(Number(words[1]) * Application.targetFrameRate)); break;
 					case "frames": Frames(int.Parse(words[1])); break;
 					case "platform": Application.platform = Enum.Parse<RuntimePlatform>(words[1]); break;
 					case "gui": GUI.drawn.ForEach(l => Engine.Output(l)); break;

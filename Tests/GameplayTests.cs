@@ -108,6 +108,7 @@ public class GameplayTests : Harness
 		Assert.All(new[] { 1, 2, 3, 4 }, n => Assert.Equal(100, wheel(n).brakeTorque));
 		Run("let space", "frames 1");
 		Assert.Equal(0, wheel(1).brakeTorque);
+		Assert.Equal(345f, wheel(3).motorTorque, 2);
 		// The same on a device that runs at half the frame rate.
 		Application.targetFrameRate = 30;
 		Run("frames 1");

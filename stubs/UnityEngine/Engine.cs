@@ -133,9 +133,9 @@ namespace UnityEngine
 			return true;
 		}
 
-		static void Report(Exception e, MonoBehaviour behaviour, string where)
+		internal static void Report(Exception e, Component component, string where)
 		{
-			Output(e.GetType().Name + ": " + e.Message + " in " + behaviour.GetType().Name + "." + where);
+			Output(e.GetType().Name + ": " + e.Message + " in " + component.GetType().Name + "." + where);
 		}
 
 		/// <summary>Boxes under different top-level objects that overlap: a trigger enters once and exits when they part, others collide.</summary>
@@ -150,21 +150,20 @@ namespace UnityEngine
 			{
 				if (pair.Item1.isTrigger || pair.Item2.isTrigger)
 				{
-					if (touching.Contains(pair)) continue;
-					Send(pair.Item1.gameObject, "OnTriggerEnter", pair.Item2);
-					Send(pair.Item2.gameObject, "OnTriggerEnter", pair.Item1);
+					if (!touching.Contains(pair)) Trigger(pair, "OnTriggerEnter");
 				}
 				else Collide(pair, touching.Contains(pair) ? "OnCollisionStay" : "OnCollisionEnter");
 			}
-			foreach (var pair in touching)
-				if (now.Contains(pair)) continue;
-				else if (!pair.Item1.isTrigger && !pair.Item2.isTrigger) Collide(pair, "OnCollisionExit");
-				else
-				{
-					Send(pair.Item1.gameObject, "OnTriggerExit", pair.Item2);
-					Send(pair.Item2.gameObject, "OnTriggerExit", pair.Item1);
-				}
+			foreach (var pair in touching.Where(pair => !now.Contains(pair)))
+				if (pair.Item1.isTrigger || pair.Item2.isTrigger) Trigger(pair, "OnTriggerExit");
+				else Collide(pair, "OnCollisionExit");
 			touching = now;
+		}
+
+		static void Trigger(Tuple<BoxCollider, BoxCollider> pair, string message)
+		{
+			Send(pair.Item1.gameObject, message, pair.Item2);
+			Send(pair.Item2.gameObject, message, pair.Item1);
 		}
 
 		static void Collide(Tuple<BoxCollider, BoxCollider> pair, string message)

@@ -44,13 +44,13 @@ namespace UnityEngine
 
 		public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
 
-		/// <summary>As in the engine, resources can't be loaded in a constructor, which throws is printed and the component stays; an active object's behaviour gets Awake at once.</summary>
+		/// <summary>As in the engine, resources can't be loaded in a constructor, what it throws is printed and the component stays; an active object's behaviour gets Awake at once.</summary>
 		public Component AddComponent(Type type)
 		{
 			var component = (Component)RuntimeHelpers.GetUninitializedObject(type);
 			Engine.constructing = true;
 			try { type.GetConstructor(Type.EmptyTypes).Invoke(component, null); }
-			catch (TargetInvocationException e) { Engine.Output(e.InnerException.GetType().Name + ": " + e.InnerException.Message + " in " + type.Name + " constructor"); }
+			catch (TargetInvocationException e) { Engine.Report(e.InnerException, component, "constructor"); }
 			finally { Engine.constructing = false; }
 			component.gameObject = this;
 			components.Add(component);
