@@ -123,13 +123,13 @@ public class GameplayTests : Harness
 		Input.touches = new[] { new Touch { position = new Vector2(860, 100), phase = TouchPhase.Began } };
 		Run("frames 1");
 		Assert.True((bool)Field(arrows, "isRightArrowClicked"));
-		Assert.False((bool)Field(arrows, "isLettArrowClicked"));
+		Assert.False((bool)Field(arrows, "isLeftArrowClicked"));
 		Input.touches = new[] { new Touch { position = new Vector2(860, 100), phase = TouchPhase.Ended } };
 		Run("frames 1");
 		Assert.False((bool)Field(arrows, "isRightArrowClicked"));
 		// A finger that slides off the arrow before lifting lets it go as well.
 		Run("slide ArrowLeft 480 100");
-		Assert.False((bool)Field(arrows, "isLettArrowClicked"));
+		Assert.False((bool)Field(arrows, "isLeftArrowClicked"));
 	}
 
 	[Fact]

@@ -12,17 +12,17 @@ public class ArrowControls : MonoBehaviour
 	public GameObject ArrowRight;
 	public float value;
 	public Camera HudCamera;
-	private bool isLettArrowClicked;
+	private bool isLeftArrowClicked;
 	private bool isRightArrowClicked;
 
 	public virtual void LeftArrowDown()
 	{
-		this.isLettArrowClicked = true;
+		this.isLeftArrowClicked = true;
 	}
 
 	public virtual void LeftArrowUp()
 	{
-		this.isLettArrowClicked = false;
+		this.isLeftArrowClicked = false;
 	}
 
 	public virtual void RightArrowDown()

@@ -4,7 +4,7 @@ public class CollisionDetection : MonoBehaviour {
 	
 	private bool isCollided;
 	private bool isCollideEnter;
-	private bool tag;
+	private bool isColliderTouching;
 
 	// Use this for initialization
 	void Start () {
@@ -41,19 +41,19 @@ public class CollisionDetection : MonoBehaviour {
 	
 	void OnCollisionStay(Collision collision){
 		// The loop stops once the game is over, so after that the flag stays at its last value.
-		// With no contacts, tag keeps its previous value.
+		// With no contacts, isColliderTouching keeps its previous value.
 		for (int i = 0; i < collision.contacts.Length && GamePlayScript.isGameOver == false; i++) {
 			ContactPoint contact = collision.contacts [i];
 			if (contact.thisCollider.tag == "Collider") {
-				tag = true;
+				isColliderTouching = true;
 				break;
 			}
-			tag = false;														
+			isColliderTouching = false;														
 		}
-		if (tag == true && isCollided==false) {
+		if (isColliderTouching == true && isCollided==false) {
 			GameObject gamePlay = GameObject.FindGameObjectWithTag ("GamePlay");
 			isCollided = true;
-		} else if (tag == false) {
+		} else if (isColliderTouching == false) {
 			isCollided = false;
 		}
 	}

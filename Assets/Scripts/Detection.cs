@@ -10,7 +10,7 @@ public class Detection : MonoBehaviour {
 	public float start;
 	private Texture2D loading1;
 	private Texture2D loading2;
-	private Rect rect1;
+	private Rect barRect;
 	RaycastHit hit;
 	public bool PassengerGet;
 	public bool PassengerDrop;
@@ -32,7 +32,7 @@ public class Detection : MonoBehaviour {
 		loading2 = (Texture2D)Resources.Load("GamePlay/loading2" , typeof(Texture2D));
 		// The bar is centred horizontally: left edge = half the screen width minus half the scaled
 		// width of 116. Its width doubles as the countdown.
-		rect1 = new Rect(Screen.width / 2 - Utils.getX(116) / 2, Utils.getY(100), Utils.getX(116), Utils.getY(20));
+		barRect = new Rect(Screen.width / 2 - Utils.getX(116) / 2, Utils.getY(100), Utils.getX(116), Utils.getY(20));
 	}
 	
 	// Update is called once per frame
@@ -40,10 +40,10 @@ public class Detection : MonoBehaviour {
 		if (!GamePlayScript.isCrashed && !GamePlayScript.isGameOver && !GamePlayScript.isGamePaused){
 			// Local up in world space; the ray below follows its negative, so it points out of the
 			// vehicle's underside for 20 units.
-			Vector3 fwd = transform.TransformDirection (Vector3.up);
+			Vector3 up = transform.TransformDirection (Vector3.up);
 			// Cleared every frame, so the bar only runs while the ray keeps finding the spot.
 			startDetection = false;
-			if(Physics.Raycast (transform.position, -fwd, out hit,20)){
+			if(Physics.Raycast (transform.position, -up, out hit,20)){
 				// The match is by name, so the spot's collider must be named exactly "Parking".
 				// PassengerGet is read live here, not from the copy taken in Start.
 				if(hit.collider.name == "Parking" && !GamePlayScript.isCrashed && GameObject.Find("GamePlay").GetComponent<GamePlayScript>().PassengerGet){
@@ -57,18 +57,18 @@ public class Detection : MonoBehaviour {
 					// Standing on anything else refills the bar, so parking needs one unbroken
 					// stay.
 					start = Time.time;
-					rect1.width=Utils.getX(116);
+					barRect.width=Utils.getX(116);
 				}
 			} else if(hit.collider == null && startDetection == false){
 				start = Time.time;
-				rect1.width=Utils.getX(116);
+				barRect.width=Utils.getX(116);
 				startDetection = false;
 				// achieve is cleared only when the ray hits nothing; hitting another collider
 				// leaves it set.
 				achieve=false;
 			} else {
 				start = Time.time;
-				rect1.width=Utils.getX(116);
+				barRect.width=Utils.getX(116);
 				startDetection = false;
 			}
 			
@@ -79,12 +79,12 @@ public class Detection : MonoBehaviour {
 		if(startDetection && !GamePlayScript.isCrashed && !GamePlayScript.isGameOver){
 			// The width shrinks per OnGUI call, not per second, so the wait depends on how many
 			// GUI events arrive. If getX scales both numbers alike, 116 / 0.4 gives 290 calls.
-			if(rect1.width>0){
-				rect1.width -= Utils.getX(0.4f);
+			if(barRect.width>0){
+				barRect.width -= Utils.getX(0.4f);
 				GUI.DrawTexture(new Rect(Screen.width / 2 - Utils.getX(116) / 2, Utils.getY(100), Utils.getX(116), Utils.getY(20)),loading1);
 				// Texture coordinates shrink with the rect, so the fill image is cropped rather
 				// than squashed.
-				GUI.DrawTextureWithTexCoords(rect1,loading2,new Rect(0,0,rect1.width/Utils.getX(116),1));
+				GUI.DrawTextureWithTexCoords(barRect,loading2,new Rect(0,0,barRect.width/Utils.getX(116),1));
 			}
 			else{
 				// With PassengerGet false, the check in Update no longer matches. The bar cannot

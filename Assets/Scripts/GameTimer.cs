@@ -13,7 +13,7 @@ public class GameTimer : MonoBehaviour
     float timeDelay;
 
 
-    float offsetx;
+    float widthPerSecond;
 
     public Texture2D texture_gameplay_timebar_clock;
     public Texture2D texture_gameplay_timebar;
@@ -44,7 +44,7 @@ public class GameTimer : MonoBehaviour
 	{
 		GUI.depth = 2;
 		DrawBackground(573,17, texture_gameplay_timerbar_back,-5,-5);
-		DrawTimeBarBackground(520, 24, texture_gameplay_timebar, 0, 0);
+		DrawTimeBar(520, 24, texture_gameplay_timebar, 0, 0);
 
 
         
@@ -61,13 +61,13 @@ public class GameTimer : MonoBehaviour
 		GUI.DrawTexture(new Rect(Utils.getX(x) , Utils.getY(y), Utils.getX(texture_.width) , Utils.getY(texture_.height + offsetY)), texture_);
 	}
 
-    private void DrawTimeBarBackground(float x, float y, Texture2D texture_, float offsetX, float offsetY)
+    private void DrawTimeBar(float x, float y, Texture2D texture_, float offsetX, float offsetY)
 	{
 		offsetX = Utils.getX(texture_.width) * (offsetX / 100);
 		offsetY = Utils.getY(texture_.height) * (offsetY / 100);
 
 		if ((!isPaused) && !GamePlayScript.isGameOver && isStarted)
-			timebar_rect.width = Utils.getX(texture_gameplay_timebar.width) - Utils.getX(offsetx) * (float)(Time.timeSinceLevelLoad - start - (paused_seconds));
+			timebar_rect.width = Utils.getX(texture_gameplay_timebar.width) - Utils.getX(widthPerSecond) * (float)(Time.timeSinceLevelLoad - start - (paused_seconds));
 
 		GUI.DrawTexture(timebar_rect, texture_);
 	}
@@ -108,7 +108,7 @@ public class GameTimer : MonoBehaviour
 	public void SetTimeDuration(float t)
 	{
 		timeDelay = t;
-		offsetx = texture_gameplay_timebar.width / timeDelay ;
+		widthPerSecond = texture_gameplay_timebar.width / timeDelay ;
 	}
 	
 	public void Increment(float t)

@@ -112,12 +112,12 @@ public class LevelSelectionSceneScript : MonoBehaviour
         storeScript.PurchaseProduct("heavy_truck_driver_unlock_levels");
     }
 
-    public void CheckLevelLocked(int temp)
+    public void CheckLevelLocked(int levelIndex)
     {
         audio.PlayOneShot(sound_touch);
-        if (temp < unlockedLevels)
+        if (levelIndex < unlockedLevels)
         {
-            PlayerPrefs.SetInt("level",temp+4);
+            PlayerPrefs.SetInt("level",levelIndex+4);
 			PlayerPrefs.Save();
             loading.SetActive(true);
             Application.LoadLevel(2);
@@ -128,15 +128,15 @@ public class LevelSelectionSceneScript : MonoBehaviour
         }
     }
 
-    public void LevelLockDisplay(int temp)
+    public void LevelLockDisplay(int unlockedCount)
     {
-        for (int i = temp; i < Locks.Length; i++)
+        for (int i = unlockedCount; i < Locks.Length; i++)
         {
             Locks[i].SetActive(true);
         }
     }
 
-    public void LevelUnLockDisplay(int temp)
+    public void LevelUnLockDisplay(int unlockedCount)
     {
         for (int i = 0; i < Locks.Length; i++)
         {
