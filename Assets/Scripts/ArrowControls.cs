@@ -57,17 +57,15 @@ public class ArrowControls : MonoBehaviour
 
 	public virtual void Update()
 	{
-		Touch mtouch = default(Touch);
-		Ray ray = default(Ray);
 		// Reset every frame; nothing in this class sets it afterwards, so GetValue returns zero.
 		this.value = 0f;
 		Debug.Log("Arrow Control JS");
 		for (int i = 0; i < Input.touchCount; i++)
 		{
-			mtouch = Input.GetTouch(i);
-			ray = this.HudCamera.ScreenPointToRay(mtouch.position);
+			Touch mtouch = Input.GetTouch(i);
+			Ray ray = this.HudCamera.ScreenPointToRay(mtouch.position);
 
-			RaycastHit mhit = default(RaycastHit);
+			RaycastHit mhit;
 			if (Physics.Raycast(ray, out mhit, 1000f))
 			{
 				if (mtouch.phase == TouchPhase.Ended || mtouch.phase == TouchPhase.Canceled)

@@ -35,7 +35,7 @@ public class Car : MonoBehaviour
 		
 		// Scaled by the fixed physics step, so the torque is the same at any frame rate; full
 		// throttle is 150 × 0.02 × 115 = 345.
-		power = (Input.GetAxis("Vertical") * enginePower) * Time.fixedDeltaTime * ((88f + 27f));
+		power = Input.GetAxis("Vertical") * enginePower * Time.fixedDeltaTime * 115f;
 		steer = Input.GetAxis("Horizontal") * maxSteer;
 		// Braking torque scales with body mass, for example 100 for a mass of 1000.
 		brake = Input.GetKey("space") ? GetComponent<Rigidbody>().mass * 0.1f : 0f;
@@ -81,6 +81,6 @@ public class Car : MonoBehaviour
 	/// </summary>
 	public virtual WheelCollider GetCollider(int n)
 	{
-		return (WheelCollider)this.wheelColliders[n].gameObject.GetComponent(typeof(WheelCollider));
+		return this.wheelColliders[n].gameObject.GetComponent<WheelCollider>();
 	}
 }

@@ -168,7 +168,7 @@ public class CarSelectionSceneScript : MonoBehaviour{
 		
 		isCurrentCarLocked = false;	
 		
-		time = (Timer)(GameObject.Find("Timer").GetComponent("Timer"));
+		time = (Timer)GameObject.Find("Timer").GetComponent("Timer");
 		time.Start();
 		
 		// Only the truck at currentIndex stays active, and the next and previous handlers keep it

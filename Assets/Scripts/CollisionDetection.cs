@@ -18,7 +18,7 @@ public class CollisionDetection : MonoBehaviour {
 	
 	/// <summary>
 	/// Sets isCollideEnter when one of this object's own colliders tagged "Collider" touches
-	/// something. The gamePlay lookup result is not used.
+	/// something.
 	/// </summary>
 	void OnCollisionEnter(Collision collision){
 	
@@ -27,7 +27,6 @@ public class CollisionDetection : MonoBehaviour {
 			ContactPoint contact = collision.contacts [i];
 			Debug.Log(contact.thisCollider.name+"     "+contact.thisCollider.tag+"     "+contact.otherCollider.name+"    "+contact.otherCollider.tag);
 			if (contact.thisCollider.tag == "Collider") {
-				GameObject gamePlay = GameObject.FindGameObjectWithTag ("GamePlay");
 				isCollideEnter = true;
 				break;
 			}
@@ -51,7 +50,6 @@ public class CollisionDetection : MonoBehaviour {
 			isColliderTouching = false;														
 		}
 		if (isColliderTouching == true && isCollided==false) {
-			GameObject gamePlay = GameObject.FindGameObjectWithTag ("GamePlay");
 			isCollided = true;
 		} else if (isColliderTouching == false) {
 			isCollided = false;

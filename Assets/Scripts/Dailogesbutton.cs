@@ -13,7 +13,7 @@ public class Dailogesbutton : MonoBehaviour
     // Use this for initialization
     void Start()
     {
-        render = gameObject.GetComponent<SpriteRenderer>().renderer as SpriteRenderer;
+        render = gameObject.GetComponent<SpriteRenderer>();
     }
 
     public event System.Action Touch_down_click;

@@ -24,7 +24,6 @@ public class Detection : MonoBehaviour {
 		// Progress always restarts at the first passenger when this component starts, overwriting
 		// any value stored earlier.
 		PlayerPrefs.SetInt("ParkingLocation1", 1);
-		layerMask = layerMask ;
 		arrow=transform.FindChild("arrow_new");
 		startDetection = false;
 		start = Time.time;

@@ -51,7 +51,7 @@ public class DialogButton : MonoBehaviour {
 		// the adjusted size.
 		px = transform.localScale.x;
 		py = transform.localScale.y;
-		render = (SpriteRenderer)gameObject.GetComponent<SpriteRenderer>().renderer;
+		render = gameObject.GetComponent<SpriteRenderer>();
 	}
 	
 	public void SetActive(bool s){
@@ -194,8 +194,8 @@ public class DialogButton : MonoBehaviour {
 		float xScale;
 		float yScale;
 		
-		width=(float)Screen.width;
-		height=(float)Screen.height;
+		width=Screen.width;
+		height=Screen.height;
 		
 
 		

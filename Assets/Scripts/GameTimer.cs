@@ -67,7 +67,7 @@ public class GameTimer : MonoBehaviour
 		offsetY = Utils.getY(texture_.height) * (offsetY / 100);
 
 		if ((!isPaused) && !GamePlayScript.isGameOver && isStarted)
-			timebar_rect.width = Utils.getX(texture_gameplay_timebar.width) - Utils.getX(widthPerSecond) * (float)(Time.timeSinceLevelLoad - start - (paused_seconds));
+			timebar_rect.width = Utils.getX(texture_gameplay_timebar.width) - Utils.getX(widthPerSecond) * (float)(Time.timeSinceLevelLoad - start - paused_seconds);
 
 		GUI.DrawTexture(timebar_rect, texture_);
 	}
@@ -137,7 +137,7 @@ public class GameTimer : MonoBehaviour
 	{
         if (!isPaused)
 		{
-			seconds = Time.timeSinceLevelLoad - start - (paused_seconds);
+			seconds = Time.timeSinceLevelLoad - start - paused_seconds;
 			return (int)(seconds);
 		}
 		else
@@ -151,7 +151,7 @@ public class GameTimer : MonoBehaviour
         if (!isPaused)
 		{
 			
-			seconds = Time.timeSinceLevelLoad - start - (paused_seconds);
+			seconds = Time.timeSinceLevelLoad - start - paused_seconds;
 			if ((seconds - startTime) >= timeDelay)
 			{
 				startTime = seconds;

@@ -95,7 +95,6 @@ public static bool disableButtons=false;
 
         Screen.orientation = ScreenOrientation.LandscapeLeft;
 
-		rateusDialog = null;
 		rateusDialog = new RateUsDialog();
 
 		rateusDialog.RateUs_Button_Later_OnClick += RateUs_Button_Later_OnClick;

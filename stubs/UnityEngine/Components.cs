@@ -50,9 +50,7 @@ namespace UnityEngine
 		public void Play(string animation) { Debug.Log(name + " plays animation " + animation); }
 	}
 
-	public class Renderer : Component { }
-
-	public class SpriteRenderer : Renderer
+	public class SpriteRenderer : Component
 	{
 		public Sprite sprite;
 	}
